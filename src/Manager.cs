@@ -520,7 +520,7 @@ public class Manager : MonoBehaviour {
 	//LogManagerからの移植：タイトル画面のみの__________
 	private IEnumerator MoneySprincler(long sprincMoney){
 		while (sprincMoney > 0 && sceneID == 10) {
-			Instantiate(sprinclerObj, new Vector2(Random.Range (-4.0f, 4.0f), 5.0f), transform.rotation);
+			Instantiate(sprinclerObj, new Vector2(UnityEngine.Random.Range (-4.0f, 4.0f), 5.0f), transform.rotation);
 			sprincMoney -= 1000000 / moneyRate;
 			yield return new WaitForEndOfFrame ();
 		}

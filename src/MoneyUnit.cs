@@ -43,11 +43,9 @@ public class MoneyUnit : MonoBehaviour{
         cloneSlider.GetComponent<Collider2D>().isTrigger = false;
         cloneSlider.AddComponent<MoneyShoot>();
         slideTime = tapCount;
-        // This is the sum of the x and y deltas, not the length, so a swipe up and to the left can
-        // cancel out.
-        slideDist = (upPos.x - tapPos.x) + (upPos.y - tapPos.y);
+        slideDist = Vector2.Distance(tapPos, upPos);
         float force = slideDist - slideTime;
-        // A force of at least 1 means even a backward or very slow swipe still moves the copy.
+        // A force of at least 1 means even a short or very slow swipe still moves the copy.
         if(force<1f){force=1f;}
         cloneSlider.GetComponent<Rigidbody2D>().velocity = BattleCommon.SetVelocity(aim,force);
          tapFlag = false;
