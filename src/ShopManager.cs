@@ -83,7 +83,6 @@ public class ShopManager : MonoBehaviour {
 
 	//かうかどうかきく
 	private void CheckWindowOpen(int no){
-		manager.soundManager.SEPlay (1, 1f);
 		checkNo = no;
 		Entity_GoodsList.Param goods = entityGoodsList.sheets [0].list [no];
 		checkText.text = goods.name + "\n$" + string.Format ("{0:#,0}", goods.price) + " Buy?";

@@ -119,11 +119,9 @@ public class JobTests {
 		Menu ();
 		Assert.Contains ("ResultPlate]", Do ("click ReceiptBtn"));
 		Assert.DoesNotContain ("ResultPlate", Do ("click ResultPlateCloseBtn"));
-		Do ("click SceneChangeGameBtn", "wait 1", "click SceneChangeMenuBtn");
+		Do ("click SceneChangeGameBtn", "wait 1");
 		mg.resultPlateObj.SetActive (true);
-		mg.sceneID = 20;
-		mg.ResultPlateClose ();
-		Assert.True (mg.resultPlateObj.activeSelf);
+		Assert.Contains ("ResultPlate]", Do ("click ResultPlateCloseBtn"));
 	}
 
 	[Fact]
