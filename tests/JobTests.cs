@@ -73,8 +73,8 @@ public class JobTests {
 
 	[Fact]
 	public void Accepting_pays_the_sales_after_tax_once_a_timer(){
-		string screen = Menu (1000, 2, 0, 0, 0);
-		screen = Do ("click AcceptMoneyBtn");
+		Menu (1000, 2, 0, 0, 0);
+		string screen = Do ("click AcceptMoneyBtn");
 		Assert.Contains ("TotalMoneyNum_Text: 1万9000", screen);
 		Assert.Contains ("After 1 minutes 59 seconds.", screen);
 		Assert.EndsWith ("_Payment_*20,000_*21,000", mg.logTextMess [0]);
