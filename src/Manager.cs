@@ -561,7 +561,7 @@ public class Manager : MonoBehaviour {
 //ぷらすむぷらすか
 		long plus = 1;
 		totalMoneyNumEx = beforeMoney;
-		long moneyNumExAdd = ((totalMoney - totalMoneyNumEx) / 9) + 999;
+		long moneyNumExAdd = ((totalMoney - totalMoneyNumEx) / 9) + (totalMoney < totalMoneyNumEx ? -999 : 999);
 		if (moneyNumExAdd < 0) {
 			plus = -1;
 		}

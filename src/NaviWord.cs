@@ -6,9 +6,10 @@ public class NaviWord : MonoBehaviour
     void Start()
     {
         // Only one hint may be shown, so an older instantiated copy is removed first.
-        GameObject target = GameObject.Find("NaviWord(Clone)");
-        if(target != null && target!=gameObject){
-            Destroy(target);
+        foreach(NaviWord target in FindObjectsOfType<NaviWord>()){
+            if(target!=this){
+                Destroy(target.gameObject);
+            }
         }
 
         //movetoで移動＆消す

@@ -177,6 +177,11 @@ namespace UnityEngine {
 		public static void Destroy(Object obj, float t = 0f){
 			Engine.Destroy (obj, t);
 		}
+
+		//the components of type T on the active objects of the scene
+		public static T[] FindObjectsOfType<T>() where T : Object {
+			return Engine.Objects ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToArray ();
+		}
 	}
 
 	public class GameObject : Object {
