@@ -75,7 +75,7 @@ public class MoneyObj : MonoBehaviour{
         float posY = transform.position.y;
         smokeEf = Resources.Load("Prefab/smokeEf") as GameObject;
         for (int i=0; i<3; i++) {
-            GameObject smoke = Instantiate(smokeEf,new Vector2(Random.Range(posX-0.8f,posX+0.8f),posY-0.3f),transform.rotation) as GameObject;//てもとのオブジェクトからけむり
+            GameObject smoke = Instantiate(smokeEf,new Vector2(Random.Range(posX-0.8f,posX+0.8f),posY-0.3f),transform.rotation);//てもとのオブジェクトからけむり
             smoke.GetComponent<SpriteRenderer>().sortingOrder = GetComponent<SpriteRenderer>().sortingOrder + 1;//手前に表示
             // The nested Random.Range leans the target height toward posY rather than spreading it
             // evenly up to posY+0.6.
