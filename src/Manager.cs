@@ -538,7 +538,7 @@ public class Manager : MonoBehaviour {
 
 	//とうッろくしそうきんがくしされとき、ファイルに保存し、数字は70体で表示させる
 	public void TotalMoneyAddRefresh(long addMoney){
-		long yzMoney = totalMoney;
+		long beforeMoney = totalMoney;
 		totalMoney += addMoney;
 		if (totalMoney >= moneyMax) {
 			totalMoney = moneyMax;
@@ -547,7 +547,7 @@ public class Manager : MonoBehaviour {
 			totalMoney = 0;
 		}
 		if (addMoney != 0) {
-			StartCoroutine (TotalMoneyExCount (yzMoney));
+			StartCoroutine (TotalMoneyExCount (beforeMoney));
 		} else if (addMoney == 0){
 			totalMoneyNumText.text = shopManager.NumberKanjiWrite (totalMoney);
 		}
