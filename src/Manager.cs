@@ -429,8 +429,6 @@ public class Manager : MonoBehaviour {
 		}
 
 		string resultDate = yearStr + "." + monthStr + "." + dayStr;
-		string resultPay = paytxt;
-		string resultRev = revtxt;
 		string resultDepo = "*" + string.Format ("{0:#,0}", depositMoney);
 
 		int logTxtNullNum = -1;
@@ -441,7 +439,7 @@ public class Manager : MonoBehaviour {
 			}
 		}
 		if (logTxtNullNum == -1) {
-			for (int i = 0; i < (17); i++) {
+			for (int i = 0; i < 17; i++) {
 				if (i < 16) {
 					logTextMess [i] = logTextMess [i + 1];
 				} else {
@@ -451,7 +449,7 @@ public class Manager : MonoBehaviour {
 			logTxtNullNum = 16;
 		}
 
-		logTextMess [logTxtNullNum] = resultDate + "_" + resultPay + "_" + resultRev + "_" + resultDepo;
+		logTextMess [logTxtNullNum] = resultDate + "_" + paytxt + "_" + revtxt + "_" + resultDepo;
 
 		LogWriter ();
 	}
